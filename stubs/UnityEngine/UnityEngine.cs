@@ -185,8 +185,8 @@ namespace UnityEngine
         static List<(MonoBehaviour owner, IEnumerator routine, float due)> routines = new();
         static HashSet<(Collider2D, Collider2D)> touching = new();
 
-        /// <summary>Active objects not destroyed, in the order they were made.</summary>
-        public static List<GameObject> InPlay() => objects.Where(o => o.active && !o.destroyed).ToList();
+        /// <summary>Active objects, in the order they were made; destroyed ones are already removed.</summary>
+        public static List<GameObject> InPlay() => objects.Where(o => o.active).ToList();
 
         public static void Frame()
         {
