@@ -28,9 +28,8 @@ public class Spawner : MonoBehaviour
         while (generar)
         {
             GeneracionEnemigo();
-            // The gap shrinks by 0.1 s per enemy: 5, 4.9, 4.8 and so on, reaching zero after 50
-            // enemies.
-            generarRate -= 0.1f;
+            // The gap shrinks by 0.1 s per enemy: 5, 4.9, 4.8 and so on, down to 1 s.
+            generarRate = Mathf.Max(generarRate - 0.1f, 1f);
 
             yield return new WaitForSeconds(generarRate);
         }

@@ -105,6 +105,11 @@ public class JuegoTests
         Assert.False(EnJuego(enemigo));
         Assert.Equal(vidas, Texto("Vidas"));
         Assert.Equal("0", Texto("Puntos"));
+
+        // After some 45 enemies the gap stops shrinking at 1 s.
+        Find("Spawn").GetComponent<Spawner>().generarRate = 0.5f;
+        horas = Apariciones("Enemigo(Clone)", 4);
+        Assert.Equal(1, horas[3] - horas[2], 1);
     }
 
     [Fact]

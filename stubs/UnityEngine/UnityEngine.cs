@@ -171,6 +171,11 @@ namespace UnityEngine
         public static void Log(object message) => System.Console.WriteLine(message);
     }
 
+    public static class Mathf
+    {
+        public static float Max(float a, float b) => System.Math.Max(a, b);
+    }
+
     public static class Random
     {
         static readonly System.Random generator = new();
