@@ -57,8 +57,6 @@ public class Enemigo : MonoBehaviour
 
     public void MuerteEnemigo()
     {
-        int num = Random.Range(0, 0);
-
         Instantiate(explosion, transform.position, Quaternion.identity);
     }
 
