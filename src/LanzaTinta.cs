@@ -34,12 +34,12 @@ public class LanzaTinta : MonoBehaviour
 
     void GeneracionTinta()
     {
-        GameObject enemigoNew = Instantiate(TintaPrefab);
+        GameObject tintaNew = Instantiate(TintaPrefab);
         // Ink spawns across the same 10 to 319 band as enemies, not from the boss's position.
         float x = Random.Range(10, 320);
-        enemigoNew.transform.position = new Vector3(x, 350f, 0);
+        tintaNew.transform.position = new Vector3(x, 350f, 0);
 
         // Para que no se generen simultaneamente
-        enemigoNew.GetComponent<MovEnemigo>().velE = Random.Range(150, 200);
+        tintaNew.GetComponent<MovEnemigo>().velE = Random.Range(150, 200);
     }
 }
